@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Microsoft.VisualBasic.CompilerServices;
 using ArtOfTest.WebAii.Controls;
 using ArtOfTest.WebAii.Core;
 using ArtOfTest.WebAii.Controls.HtmlControls;
@@ -81,7 +80,7 @@ namespace SavePathVB
 		/// <returns>Folder path</returns>
 		private string CreateFolderCurrentDate()
 		{
-			object folderName;
+			string folderName;
 			DateTime currentDateTime = DateTime.Now;
 			// Folder and file dates are taken from separate DateTime.Now calls, so a run crossing
 			// midnight can put a name dated one day into the previous day's folder.
@@ -91,9 +90,9 @@ namespace SavePathVB
 			_folderName.Append(currentDate);
 			folderName = _folderName.ToString();
 			// Calling this twice in one step is harmless because an existing folder is left as is.
-			if (!System.IO.Directory.Exists(Conversions.ToString(folderName)))
-				System.IO.Directory.CreateDirectory(Conversions.ToString(folderName));
-			return Conversions.ToString(folderName);
+			if (!System.IO.Directory.Exists(folderName))
+				System.IO.Directory.CreateDirectory(folderName);
+			return folderName;
 		}
 
 		/// <summary>
@@ -102,7 +101,7 @@ namespace SavePathVB
 		/// <returns>int</returns>
 		private int GetLastorderNum()
 		{
-			object location;
+			string location;
 			
 			List<string> files;
 			int maxNum;
@@ -110,7 +109,7 @@ namespace SavePathVB
 			string filename;
 
 			location = CreateFolderCurrentDate();
-			files = Directory.GetFiles(Conversions.ToString(location)).ToList();
+			files = Directory.GetFiles(location).ToList();
 			// Left at int.MinValue only until the loop runs, since a non-empty folder always sets
 			// it from the first file parsed.
 			maxNum = int.MinValue;
@@ -123,9 +122,9 @@ namespace SavePathVB
 					// Every file in the dated folder is assumed to end in a three-digit number
 					// plus the extension; e.g. "..._20240105_007.pdf" gives 7. A shorter name
 					// throws on Substring, a non-numeric one throws on int.Parse.
-					object num = int.Parse(filename.Substring(checked(filename.Length - (lengthtype + 3)), 3));
-					if (Operators.ConditionalCompareObjectGreater(num, maxNum, false))
-						maxNum = Conversions.ToInteger(num);
+					int num = int.Parse(filename.Substring(checked(filename.Length - (lengthtype + 3)), 3));
+					if (num > maxNum)
+						maxNum = num;
 				}
 			}
 			return maxNum;
