@@ -106,7 +106,6 @@ namespace SavePathVB
 			List<string> files;
 			int maxNum;
 			int lengthtype;
-			string filename;
 
 			location = CreateFolderCurrentDate();
 			files = Directory.GetFiles(location).ToList();
@@ -117,12 +116,11 @@ namespace SavePathVB
 				maxNum = 0;
 			} else {
 				lengthtype = fileType.Length;
-				foreach (string currentFilename in files) {
-					filename = currentFilename;
+				foreach (string filename in files) {
 					// Every file in the dated folder is assumed to end in a three-digit number
 					// plus the extension; e.g. "..._20240105_007.pdf" gives 7. A shorter name
 					// throws on Substring, a non-numeric one throws on int.Parse.
-					int num = int.Parse(filename.Substring(checked(filename.Length - (lengthtype + 3)), 3));
+					int num = int.Parse(filename.Substring(filename.Length - (lengthtype + 3), 3));
 					if (num > maxNum)
 						maxNum = num;
 				}
